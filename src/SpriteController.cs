@@ -29,9 +29,6 @@ public class SpriteController : MonoBehaviour
     {
         gameStage = 0;
         alpha = 255;
-
-        // Read once at Start, so this copy of the score never changes afterwards.
-        score = int.Parse(scoreText.text);
     }
 
     // Update is called once per frame
@@ -47,15 +44,18 @@ public class SpriteController : MonoBehaviour
         //Change background notes sprite
         rCircle.sprite = circleSprite[gameStage];
 
+        //Read the current score from its text
+        score = int.Parse(scoreText.text);
+
         if (gameStage == 0)
         {
-            // Color takes components in the 0 to 1 range, so values such as 255 are far above it.
-            instructionsText.color = new Color(255, 222, 0, 255);
+            // Color takes components in the 0 to 1 range, so each 0-255 value is divided by 255.
+            instructionsText.color = new Color(255 / 255f, 222 / 255f, 0, 255 / 255f);
             if ((gameStage <= 0) && (score >= 5))
             {
                 // Runs every frame while the condition holds, lowering alpha by one per frame.
                 alpha -= 1;
-                instructionsText.color = new Color(255, 222, 0, alpha);
+                instructionsText.color = new Color(255 / 255f, 222 / 255f, 0, alpha / 255f);
             }
         }
        

@@ -97,8 +97,8 @@ public class TwoDeeCarController : MonoBehaviour
     {
         LapCounter.text = "Lap: " + lapCount.ToString();
 
-        // Play is called every frame while not drifting.
-        if (!isPlayerDrifting)
+        // Play is called every frame while drifting.
+        if (isPlayerDrifting)
         {
             DriftParticles1.Play();
             DriftParticles2.Play();

@@ -16,6 +16,6 @@ public class floater : MonoBehaviour
     {
         // Local-space point above the object; pushing off-center also makes it rotate.
         Vector3 pos = transform.TransformPoint(0, offset, 0);
-        rb.AddForceAtPosition(Vector3.up, pos);
+        rb.AddForceAtPosition(Vector3.up * force, pos);
     }
 }
