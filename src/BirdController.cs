@@ -2,6 +2,16 @@ using UnityEngine;
 
 public partial class BirdController : MonoBehaviour
 {
+    public float speed;
+    public float jumpForce;
+    public float punchForce;
+    public GameObject Fist;
+    public Rigidbody2D rbFist;
+
+    private Rigidbody2D rb;
+    private Vector2 fistStartPos;
+    private Vector2 stickPos;
+
     // Start is called before the first frame update
     void Start()
     {

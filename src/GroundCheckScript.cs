@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class GroundCheckScript : MonoBehaviour {
+    public bool isOnGround;
+
     // Start is called before the first frame update
     void Start() {
         

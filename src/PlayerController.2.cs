@@ -1,6 +1,15 @@
 using UnityEngine;
 
+namespace Platformer;
+
 public partial class PlayerController : MonoBehaviour {
+    public float speed;
+    public float jumpForce;
+    public GameObject groundChecker;
+
+    private Rigidbody2D rb;
+    private bool isOnGround;
+
     // Start is called before the first frame update
     void Start() {
         rb = GetComponent<Rigidbody2D>();
