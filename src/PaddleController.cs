@@ -24,10 +24,9 @@ public class PaddleController : MonoBehaviour
         //Multiple input by sensitivity value
         xAxis *= sensitivity;
         //Edit offset angle according to xAxis
-        Vector3 holderA = new Vector3(0, 0, xAxis);
         // Mouse X is already per-frame movement, so adding it directly turns the paddle by mouse
         // distance, not by time.
-        offsetAngle += holderA;
+        offsetAngle += new Vector3(0, 0, xAxis);
         //Apply changes to paddle
         transform.rotation = Quaternion.Euler(offsetAngle);
     }
