@@ -65,7 +65,7 @@ public class TwoDeeCarController : MonoBehaviour
         float angleDeg = rb.angularVelocity > 0 ? -90 : 90;
 
 
-        sideVector = (Vector2)(Quaternion.AngleAxis(angleDeg, Vector3.forward) * (Vector3)sideVector);
+        sideVector = Quaternion.AngleAxis(angleDeg, Vector3.forward) * sideVector;
         
 
         // Green line denotes the one perpendicular to the car
