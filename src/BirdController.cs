@@ -9,7 +9,7 @@ public partial class BirdController : MonoBehaviour
     public Rigidbody2D rbFist;
 
     private Rigidbody2D rb;
-    private Vector2 fistStartPos;
+    private Vector2 fistOffset;
     private Vector2 stickPos;
 
     // Start is called before the first frame update
@@ -19,7 +19,7 @@ public partial class BirdController : MonoBehaviour
         // Stores body minus fist, so body minus this offset puts the fist back in its start spot.
         // With the body at (2,0) and the fist at (3,1), the offset is (-1,-1), and a body at (5,0)
         // gives the fist (6,1).
-        fistStartPos = transform.position - Fist.transform.position;
+        fistOffset = transform.position - Fist.transform.position;
     }
 
     // Update is called once per frame
@@ -56,7 +56,7 @@ public partial class BirdController : MonoBehaviour
         // With the stick centred, the fist is left wherever physics moves it.
         if (Mathf.Abs(stickPos.x) > 0 || Mathf.Abs(stickPos.y) > 0)
         {
-            rbFist.position = (Vector2)transform.position - fistStartPos + stickPos;
+            rbFist.position = (Vector2)transform.position - fistOffset + stickPos;
             
             // Punches only when the stick is mostly vertical, and applies the impulse on every
             // frame this holds.
